@@ -1,0 +1,8 @@
+/// <summary>
+/// How the next ad is chosen.
+/// </summary>
+public enum ConsoliAdsShowAdMechanism
+{
+	RoundRobin = 1,
+	Priority
+}

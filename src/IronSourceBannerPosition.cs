@@ -1,0 +1,8 @@
+/// <summary>
+/// Banner placement, numbered from 1.
+/// </summary>
+public enum IronSourceBannerPosition
+{
+	TOP = 1,
+	BOTTOM
+}
