@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Trigger zone of an enemy. The first time the Player enters it, the enemy is put on alert.
+/// </summary>
+public class ActivateAlert : MonoBehaviour
+{
+    public delegate void AlertTarget(Transform enemy);
+
+    public static event AlertTarget OnAlertTarget;
+
+    public bool once;
+
+    /// <summary>The enemy this zone belongs to; when left empty, the parent object.</summary>
+    public Transform enemy;
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Player") && !once)
+        {
+            once = true;
+            if (OnAlertTarget != null)
+            {
+                OnAlertTarget(enemy != null ? enemy : transform.parent);
+            }
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Trigger zone of an enemy (child 8 of its EnemyAI object). When the Player enters it, the enemy
+/// is told to attack; EnemyAI clears once to arm the zone again.
+/// </summary>
+public class ActivateAttack : MonoBehaviour
+{
+    public delegate void AttackTarget(Transform enemy, Transform target);
+
+    public static event AttackTarget OnAttackTarget;
+
+    public bool once;
+
+    /// <summary>The enemy this zone belongs to; when left empty, the parent object.</summary>
+    public Transform enemy;
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Player") && !once)
+        {
+            once = true;
+            if (OnAttackTarget != null)
+            {
+                OnAttackTarget(enemy != null ? enemy : transform.parent, other.transform);
+            }
+        }
+    }
+}
