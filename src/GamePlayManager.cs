@@ -342,6 +342,7 @@ public class GamePlayManager : MonoBehaviour, LORLETIXInAppPurchases
 
         SetTexture(robotTextures[GameConstants.currentRobot]);
         camObj = myPlayerCam.GetComponent<ShakeCamera>();
+        playerInputControl = playerObj.GetComponent<InputControl>();
 
     }
     void Start()
@@ -492,7 +493,7 @@ public class GamePlayManager : MonoBehaviour, LORLETIXInAppPurchases
     {
         rocketLauncherHandler.rocketLauncher_Clicked();
     }
-    private void SetRocketButton(bool check) { }
+    private void SetRocketButton(bool check) { gpUiManager.setRocketLauncherButton(check); }
     private void ConsumePlayerHealth(float damage)
     {
         playerControllerExtension.ApplyDamage(damage);

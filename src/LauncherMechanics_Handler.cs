@@ -20,7 +20,11 @@ public class LauncherMechanics_Handler : MonoBehaviour
 
      IEnumerator activeRocketButton()
  {
+        if (SetRocketButton != null)
+            SetRocketButton(false);
         yield return new WaitForSeconds(10f);
+        if (SetRocketButton != null)
+            SetRocketButton(true);
      }
 
      public GameObject rocketSpawn_Point;

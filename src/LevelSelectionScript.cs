@@ -77,9 +77,7 @@ public class LevelSelectionScript : MonoBehaviour, LORLETIXInAppPurchases
         GameConstants.isWatchVideoLevel = true;
         GameConstants.currentLevel = levelNo;
         CustomAnalytics.logDesignEvent("watch video to unlocked next level");
-        // The read defaults to 1 here but to 0 elsewhere, so the first video unlock stores 2
-        // instead of 1.
-        PlayerPrefs.SetInt(MyPlayerPrefs.LevelsUnlocked, PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked, 1) + 1);
+        PlayerPrefs.SetInt(MyPlayerPrefs.LevelsUnlocked, PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked, 0) + 1);
         if (PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked) >= GameConstants.TotalLevels)
         {
             unlockAllButton.SetActive(false);

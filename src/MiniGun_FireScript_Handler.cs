@@ -217,5 +217,6 @@ public class MiniGun_FireScript_Handler : MonoBehaviour
 
     void fireBarrel_Rotation()
     {
+        miniGun_FrontSideRotator.transform.Rotate(0, 0, barrelRotationSpeed * Time.deltaTime);
     }
 }

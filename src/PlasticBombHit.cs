@@ -26,7 +26,14 @@ public class PlasticBombHit : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-
+        if (other.CompareTag("Enemy") && !once)
+        {
+            once = true;
+            obj = Instantiate(explosionPlasticBomb, transform.position, transform.rotation);
+            if (particleHitEvent != null)
+                particleHitEvent();
+            StartCoroutine(stopblast());
+        }
     }
 
     /// <summary>

@@ -39,13 +39,13 @@ public class RobotBattleHandler : MonoBehaviour
 
     void SelectSpawnPositions()
     {
-        positionMatched = true;
         // The integer Random.Range excludes its upper bound, so a wave has min to max-1 enemies.
         // newPositions and lastSpawnPosition must hold at least that many entries.
         numberOfEnemiesToSpawn = UnityEngine.Random.Range(minimumEnemiesToSpawn, maximumEnemiesToSpawn);
         for (int i = 0; i < numberOfEnemiesToSpawn; i++)
         {
             newPositions[i] = UnityEngine.Random.Range(0, spawnPositions.Length);
+            positionMatched = true;
             // Rerolls the position while it equals a spot used by the previous wave.
             while (positionMatched == true)
             {

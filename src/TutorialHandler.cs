@@ -39,6 +39,7 @@ public class TutorialHandler : MonoBehaviour
 
 	void Start ()
 	{
+		StartCoroutine (StartTutorial ());
 	}
 
 	/// <summary>
