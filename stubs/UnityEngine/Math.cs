@@ -124,7 +124,8 @@ namespace UnityEngine
         {
             float d = (float)(rad * 180 / Math.PI) % 360;
             if (d < 0) d += 360;
-            return (float)Math.Round(d, 3) % 360;
+            d = (float)Math.Round(d, 3) % 360;
+            return d == 0 ? 0 : d;
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)

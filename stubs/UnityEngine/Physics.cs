@@ -84,6 +84,7 @@ namespace UnityEngine
             Vector3 d = direction.normalized;
             foreach (var c in Colliders())
             {
+                if (c.gameObject.layer == 2) continue; // the "Ignore Raycast" layer
                 Vector3 toCentre = c.transform.position - origin;
                 if (toCentre.magnitude < c.radius) continue; // rays starting inside a collider miss it
                 float along = Vector3.Dot(toCentre, d);

@@ -265,6 +265,10 @@ namespace UnityEngine.SceneManagement
     {
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static string pending;
+        static int pendingFrames;
+
+        /// <summary>Host side: how many frames an async load takes before the scene switches.</summary>
+        public static int asyncLoadFrames = 30;
 
         /// <summary>Host side, not engine API: the name of the scene loaded last.</summary>
         public static string activeSceneName { get; private set; }
@@ -277,17 +281,20 @@ namespace UnityEngine.SceneManagement
         {
             if (!builders.ContainsKey(sceneName)) throw new ArgumentException("Scene '" + sceneName + "' is not in the build");
             pending = sceneName;
+            pendingFrames = 0;
         }
 
+        /// <summary>The scene is replaced once asyncLoadFrames frames have run.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             LoadScene(sceneName);
+            pendingFrames = asyncLoadFrames;
             return new AsyncOperation();
         }
 
         internal static void LoadPending()
         {
-            if (pending == null) return;
+            if (pending == null || pendingFrames-- > 0) return;
             string name = pending;
             pending = null;
             PlayerLoop.Unload();
