@@ -11,8 +11,6 @@ public class ActivateAlert : MonoBehaviour
 
     public bool once;
 
-    /// <summary>The enemy this zone belongs to; when left empty, the parent object.</summary>
-    public Transform enemy;
 
     void OnTriggerEnter(Collider other)
     {
@@ -21,7 +19,7 @@ public class ActivateAlert : MonoBehaviour
             once = true;
             if (OnAlertTarget != null)
             {
-                OnAlertTarget(enemy != null ? enemy : transform.parent);
+                OnAlertTarget(transform.parent);
             }
         }
     }

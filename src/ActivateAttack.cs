@@ -12,8 +12,6 @@ public class ActivateAttack : MonoBehaviour
 
     public bool once;
 
-    /// <summary>The enemy this zone belongs to; when left empty, the parent object.</summary>
-    public Transform enemy;
 
     void OnTriggerEnter(Collider other)
     {
@@ -22,7 +20,7 @@ public class ActivateAttack : MonoBehaviour
             once = true;
             if (OnAttackTarget != null)
             {
-                OnAttackTarget(enemy != null ? enemy : transform.parent, other.transform);
+                OnAttackTarget(transform.parent, other.transform);
             }
         }
     }
