@@ -672,7 +672,7 @@ public static class Scenes
         var trigger = Collide<BoxCollider>(Make("TutorialTrigger", extras), 3, true).gameObject.AddComponent<Tutorial_Show_Enabler>();
         trigger.transformButton = Make<Animator>("TransformButton", extras).gameObject;
         trigger.transformButton.GetComponent<Animator>().enabled = false;
-        trigger.car = Make("PlayerCar", extras, true, "PlayerCar");
+        trigger.car = Make("PlayerCar", null, true, "PlayerCar");
         trigger.car.AddComponent<Rigidbody>();
         Collide<BoxCollider>(trigger.car, 1, false);
 
