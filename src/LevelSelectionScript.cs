@@ -85,6 +85,7 @@ public class LevelSelectionScript : MonoBehaviour, LORLETIXInAppPurchases
         }
         unlockLevels();
         levelSelectionCam.SetActive(false);
+        LevelCardClicked(levelNo);
     }
 
     //***********************Unlock All***********************//

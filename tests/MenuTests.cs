@@ -266,7 +266,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void LevelSelectionLocksCardsUnlocksOneByVideoRefusesUnpaidUnlockAllAndStartsACard()
+    public void LevelSelectionLocksCardsRefusesUnpaidUnlockAllAndAVideoUnlocksAndStartsOneLevel()
     {
         Menu();
         MainMenu.PlayButtonClicked();
@@ -274,27 +274,24 @@ public class MenuTests
         Assert.False(Shown("Lock1"));
         Assert.True(Shown("Lock2"));
 
+        Selection.unloackAllButtonClicked();
+        Assert.Equal(1, Count(" not paid"));
+        Assert.Equal(0, PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked));
+        Assert.True(Shown("UnlockAllButton") && Shown("Lock2"));
+
         Selection.watchVideoToPlay(2);
         Assert.Contains("Ads: show rewarded video", Printed);
         Selection.startWatchVideoLevel();
         Assert.Equal(1, PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked));
         Assert.False(Shown("Lock2"));
         Assert.True(Shown("Lock3"));
-        Assert.Equal(2, GameConstants.currentLevel);
         Assert.True(GameConstants.isWatchVideoLevel);
         Assert.False(Shown("LevelSelectionCam"));
 
-        Selection.unloackAllButtonClicked();
-        Assert.Equal(1, Count(" not paid"));
-        Assert.Equal(1, PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked));
-        Assert.True(Shown("UnlockAllButton") && Shown("Lock3"));
-
-        Selection.LevelCardClicked(1);
-        Assert.Contains("Ads: show interstitial 5", Printed);
         Wait(1.1f);
         Assert.True(Shown("GpUi") && Shown("RealLoading"));
         Assert.False(Shown("MainMenu") || Shown("LevelSelection"));
-        Assert.Equal(1, GameConstants.currentLevel);
+        Assert.Equal(2, GameConstants.currentLevel);
     }
 
     [Fact]
