@@ -184,7 +184,7 @@ public class ActionTests
         Assert.True(Shown("ObjectiveDialogue") && Shown("Level11LiveEnvironment"));
         var wave = Enemies();
         Assert.InRange(wave.Length, 2, 3);
-        Get<ObjectiveDialogueHandler>("ObjectiveDialogue").OkButtonClicked();
+        Ok();
         var hero = Get<HeroControllerExtension>("Robot");
         hero.healthLeft = 50;
 
@@ -241,7 +241,7 @@ public class ActionTests
     public void SwitchPointHandsOverToTheFpsPlayerWhoseButtonsAndStatsReachTheUi()
     {
         Play(10, 17);
-        Get<ObjectiveDialogueHandler>("ObjectiveDialogue").OkButtonClicked();
+        Ok();
         var ui = Get<GpUiManager>("GpUi");
         var input = Get<InputControl>("FPSPlayer");
 

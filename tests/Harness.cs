@@ -52,14 +52,21 @@ public static class Harness
         Load("GamePlay");
     }
 
-    /// <summary>Starts a level as the level card does and waits until its objective dialogue shows.</summary>
-    public static void Play(int level, float seconds = 16)
+    /// <summary>Starts a level as the level card does, with one saved value set first.</summary>
+    public static void Begin(int level, string key = null, int value = 1)
     {
         Reset();
+        if (key != null) PlayerPrefs.SetInt(key, value);
         GameConstants.currentLevel = level;
         GameConstants.PlayLevel = true;
         LevelSelectionScript.startGameLoading = true;
         Load("GamePlay");
+    }
+
+    /// <summary>Starts a level and waits until its objective dialogue shows.</summary>
+    public static void Play(int level, float seconds = 16)
+    {
+        Begin(level);
         Wait(seconds);
     }
 
@@ -67,8 +74,11 @@ public static class Harness
     public static void Start(int level)
     {
         Play(level);
-        Get<ObjectiveDialogueHandler>("ObjectiveDialogue").OkButtonClicked();
+        Ok();
     }
+
+    /// <summary>Confirms the objective dialogue.</summary>
+    public static void Ok() { Get<ObjectiveDialogueHandler>("ObjectiveDialogue").OkButtonClicked(); }
 
     public static void Wait(float seconds) { PlayerLoop.Run(seconds); }
 

@@ -11,18 +11,6 @@ public class LevelTests
     static HeroControllerExtension Hero => Get<HeroControllerExtension>("Robot");
     static int Coins => PlayerPrefs.GetInt(MyPlayerPrefs.coins);
 
-    /// <summary>Starts a level as the level card does, with one saved value set first.</summary>
-    static void Begin(int level, string key = null, int value = 1)
-    {
-        Reset();
-        if (key != null) PlayerPrefs.SetInt(key, value);
-        GameConstants.currentLevel = level;
-        GameConstants.PlayLevel = true;
-        LevelSelectionScript.startGameLoading = true;
-        Load("GamePlay");
-    }
-
-    static void Ok() { Get<ObjectiveDialogueHandler>("ObjectiveDialogue").OkButtonClicked(); }
     static float Fill(string name) { return Get<Image>(name).fillAmount; }
     static int Ads() { return Regex.Matches(Printed, "Ads: show interstitial 2").Count; }
 
