@@ -303,10 +303,7 @@ namespace UnityEngine
         internal bool done;
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone;
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     public class Transform : Component
     {
