@@ -92,7 +92,8 @@ public static class Scenes
         foreach (var field in typeof(SoundManager).GetFields())
             if (field.FieldType == typeof(AudioSource))
                 field.SetValue(sound, sound.gameObject.AddComponent<AudioSource>());
-        Make<GSSInAppPurchases>("Billing").SKUS = new[] { new SKU { ID = "remove_ads" }, new SKU { ID = "unlock_all_levels" } };
+        Make<GSSInAppPurchases>("Billing").SKUS = new[] { new SKU { ID = "remove_ads" }, new SKU { ID = "unlock_all_levels" },
+            new SKU { ID = "double_time" }, new SKU { ID = "double_health" } };
 
         var game = Make<GameManager>("GameManager");
         var prefabs = Make("Prefabs", null, false);
@@ -313,8 +314,9 @@ public static class Scenes
         ui.pauseDialogue = Make<PauseHandler>("PauseDialogue", go, false).gameObject;
         ui.levelFailDialogue = Make<LevelEndHandler>("LevelFailDialogue", go, false).gameObject;
         ui.reasonsOfLevelFail = new[] { Make("TimeUpReason", ui.levelFailDialogue, false), Make("HealthLostReason", ui.levelFailDialogue, false) };
-        ui.doubleTimeButton = Make("DoubleTimeButton", ui.levelFailDialogue, false);
-        ui.doubleHealthButton = Make("DoubleHealthButton", ui.levelFailDialogue, false);
+        var offers = Buttons(ui.levelFailDialogue, "DoubleTimeButton", "DoubleHealthButton");
+        ui.doubleTimeButton = offers[0];
+        ui.doubleHealthButton = offers[1];
         ui.tutorialEndDialogue = Make<LevelEndHandler>("TutorialEndDialogue", go, false).gameObject;
         ui.coinField2 = Make("CoinField2", ui.tutorialEndDialogue, false);
         ui.coinText2 = Make<Text>("CoinText2", ui.coinField2);

@@ -762,7 +762,7 @@ public class GamePlayManager : MonoBehaviour, LORLETIXInAppPurchases
     }
     private void OnHealthPackPressed()
     {
-
+        playerObj.GetComponent<FPSPlayer>().Heal();
     }
     private void ShowHpButton() { gpUiManager.ShowHealthPackButton(true); }
     private void UpdateHealthPoints(float hp) { gpUiManager.UpdateHealthBar(hp); }
@@ -867,8 +867,26 @@ public class GamePlayManager : MonoBehaviour, LORLETIXInAppPurchases
     }
 
     #region IApp
+    public void doubleTimeClicked()
+    {
+        GSSInAppPurchases.PurchaseItem(GSSInAppPurchases.instance.SKUS[2].ID, this);
+    }
+    public void doubleHealthClicked()
+    {
+        GSSInAppPurchases.PurchaseItem(GSSInAppPurchases.instance.SKUS[3].ID, this);
+    }
     public void PurchaseSuccessful(string sku)
     {
+        if (sku.Equals(GSSInAppPurchases.instance.SKUS[2].ID))
+        {
+            PlayerPrefs.SetInt(MyPlayerPrefs.doubleTime, 1);
+            gpUiManager.doubleTimeButton.SetActive(false);
+        }
+        else if (sku.Equals(GSSInAppPurchases.instance.SKUS[3].ID))
+        {
+            PlayerPrefs.SetInt(MyPlayerPrefs.doubleHealth, 1);
+            gpUiManager.doubleHealthButton.SetActive(false);
+        }
     }
 
     public void PurchaseFailed(string sku)

@@ -170,7 +170,7 @@ public class GpUiManager : MonoBehaviour
     {
         if (!isGamePaused)
         {
-            if (levelNumber <= GameConstants.TotalLevels)
+            if (levelNumber < GameConstants.TotalLevels)
             {
                 // fillAmount counts down from 1 to 0. Because the drain is per second, a rate of
                 // 0.01 empties the bar in 100 seconds.
@@ -319,7 +319,7 @@ public class GpUiManager : MonoBehaviour
             if (isShootingLevel || isDualLevel)
             {
                 // SHOW SHOOTING CONTROLS 
-                if (GameConstants.currentLevel != 2 && GameConstants.currentLevel != 3 || GameConstants.currentLevel != 7) {
+                if (GameConstants.currentLevel != 2 && GameConstants.currentLevel != 3 && GameConstants.currentLevel != 7) {
                     for (int i = 0; i < shootingControls.Length; i++)
                         shootingControls[i].SetActive(true); 
                 }
@@ -334,7 +334,7 @@ public class GpUiManager : MonoBehaviour
                 if(!inPickingPosition)
                     rescueControls[0].SetActive(false);
             }
-          if (levelNumber > GameConstants.TotalLevels)
+          if (levelNumber >= GameConstants.TotalLevels)
             {
                 shootingControls[2].SetActive(false);
                 commonControls[4].SetActive(false);

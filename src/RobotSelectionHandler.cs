@@ -175,6 +175,7 @@ public class RobotSelectionHandler : MonoBehaviour
     {
         SoundManager.instance.PlayButtonClickSound();
         GameConstants.addCoins = true;
+        ConsoliGSSUtills.showRewardedVideo();
     }
     /// <summary>
     /// Grants 100 coins per call. For example, 250 becomes 350, and the label is refreshed from the

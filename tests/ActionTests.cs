@@ -197,12 +197,18 @@ public class ActionTests
         Assert.DoesNotContain(next.Select(Spot), wave.Select(Spot).Contains);
         Assert.Equal(50 + 10 * wave.Length, hero.healthLeft);
         Assert.Equal("0/" + next.Length, Get<Text>("CriminalCount").text);
+
+        // A challenge level has no timer and no pause button.
+        Assert.False(Shown("PauseButton"));
+        Wait(10);
+        Assert.Equal(1f, Get<Image>("TimerBar").fillAmount);
     }
 
     [Fact]
     public void JetClimbsDivesToItsFloorAndTradesHitsWithEnemyJets()
     {
         Start(2);
+        Assert.False(Shown("RocketButton") || Shown("BombButton"));
         var gpm = Get<GamePlayManager>("GamePlayManager");
         var jet = Get<DamageManager>("Jet");
         var bar = Get<Image>("JetHealthBar");
@@ -268,12 +274,13 @@ public class ActionTests
         Assert.Equal(0, input.selectedGun);
         Assert.Equal("Rifle", Get<Image>("SwitchGunButton").sprite.name);
 
-        ui.HealthPackUsed();
-        Assert.Equal(0, PlayerPrefs.GetInt(MyPlayerPrefs.healthPacks, -1));
-        Assert.Equal("0", Get<Text>("HealthPacks").text);
         Get<FPSPlayer>("FPSPlayer").ApplyDamage(30);
         Assert.Equal(0.7f, Get<Image>("HealthBar").fillAmount, 3);
         Assert.True(Get<Button>("HealthPackButton").interactable);
+        ui.HealthPackUsed();
+        Assert.Equal(1f, Get<Image>("HealthBar").fillAmount);
+        Assert.Equal(0, PlayerPrefs.GetInt(MyPlayerPrefs.healthPacks, -1));
+        Assert.Equal("0", Get<Text>("HealthPacks").text);
     }
 
     [Fact]

@@ -123,6 +123,14 @@ public class LevelTests
         Wait(2.5f);
         Assert.True(Shown("TimeUpReason"));
         Assert.Equal(1, Ads());
+
+        Gpm.doubleTimeClicked();
+        Assert.Contains("Billing: purchase double_time not paid", Printed);
+        Assert.Equal(0, PlayerPrefs.GetInt(MyPlayerPrefs.doubleTime));
+        Assert.True(Shown("DoubleTimeButton"));
+        Gpm.PurchaseSuccessful("double_time");
+        Assert.Equal(1, PlayerPrefs.GetInt(MyPlayerPrefs.doubleTime));
+        Assert.False(Shown("DoubleTimeButton"));
     }
 
     [Fact]
@@ -191,6 +199,15 @@ public class LevelTests
         Assert.True(Shown("HealthLostReason"));
         Assert.True(Shown("DoubleHealthButton"));
         Assert.False(Shown("DoubleTimeButton"));
+
+        Gpm.doubleHealthClicked();
+        Assert.Contains("Billing: purchase double_health not paid", Printed);
+        Assert.Equal(0, PlayerPrefs.GetInt(MyPlayerPrefs.doubleHealth));
+        Gpm.PurchaseSuccessful("double_health");
+        Assert.False(Shown("DoubleHealthButton"));
+        Get<LevelEndHandler>("LevelFailDialogue").RestartClicked();
+        Wait(2.3f);
+        Assert.Equal(200, Hero.totalHealth);
     }
 
     [Fact]

@@ -366,6 +366,8 @@ public class MenuTests
         store.SelectClicked();
         Assert.Equal(2, PlayerPrefs.GetInt("panthertexture"));
 
+        store.watchVideoToGetCoins();
+        Assert.Contains("Ads: show rewarded video", Printed);
         store.AddCoinsForWatchVideo();
         Assert.Equal(200, PlayerPrefs.GetInt(MyPlayerPrefs.coins));
         Assert.Equal("200", store.totalCoinsText.text);

@@ -22,4 +22,11 @@ public class FPSPlayer : MonoBehaviour
         if (hitPoints < maximumHitPoints && ShowHpButton != null)
             ShowHpButton();
     }
+
+    public void Heal()
+    {
+        hitPoints = maximumHitPoints;
+        if (UpdateHealthPoints != null)
+            UpdateHealthPoints(hitPoints / maximumHitPoints);
+    }
 }
