@@ -52,11 +52,16 @@ public static class Program
         return GameObject.Find(name) ?? throw new ArgumentException("unknown object " + name);
     }
 
-    /// <summary>Calls a public method as a button or an ad callback would; parameters left out take their defaults.</summary>
+    /// <summary>
+    /// Calls a public method as a button or an ad callback would; parameters left out take their
+    /// defaults. A purchase's answer is refused: it comes through billing only.
+    /// </summary>
     public static void Press(GameObject go, string componentName, string methodName, string arg)
     {
         var component = go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == componentName)
             ?? throw new ArgumentException("unknown component " + componentName + " on " + go.name);
+        if (component is LORLETIXInAppPurchases && typeof(LORLETIXInAppPurchases).GetMethod(methodName) != null)
+            throw new ArgumentException(methodName + ": purchases answer through billing only");
         var method = component.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length >= (arg == null ? 0 : 1))
             ?? throw new ArgumentException("unknown method " + componentName + "." + methodName);
         var parameters = method.GetParameters();

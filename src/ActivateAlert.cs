@@ -9,7 +9,7 @@ public class ActivateAlert : MonoBehaviour
 
     public static event AlertTarget OnAlertTarget;
 
-    public bool once;
+    bool once;
 
 
     void OnTriggerEnter(Collider other)

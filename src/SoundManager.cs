@@ -11,7 +11,7 @@ public class SoundManager : MonoBehaviour
 
     public float musicValue, soundValue;
 
-    /// <summary>Set by the gameplay screens when the level ends; kept for other scripts to read.</summary>
+    /// <summary>Set by GpUiManager when the level ends.</summary>
     public bool levelCompleted, playerDied;
 
     /// <summary>
@@ -22,7 +22,7 @@ public class SoundManager : MonoBehaviour
 
     // Music: looping, volume musicValue.
     public AudioSource mainMenuMusic, selectionScreenMusic, gpMusic,
-    cutScene1Music, cutScene2Music, cutScene3Music, cutScene4Music, cutScene5Music,
+    cutScene1Music, cutScene2Music, cutScene3Music, cutScene4Music,
     cutScene6Music, cutScene7Music, cutScene8Music, cutScene9Music;
 
     // Effects, volume soundValue. The first five loop while switched on.
@@ -58,7 +58,7 @@ public class SoundManager : MonoBehaviour
     AudioSource[] MusicSources()
     {
         return new AudioSource[] { mainMenuMusic, selectionScreenMusic, gpMusic,
-            cutScene1Music, cutScene2Music, cutScene3Music, cutScene4Music, cutScene5Music,
+            cutScene1Music, cutScene2Music, cutScene3Music, cutScene4Music,
             cutScene6Music, cutScene7Music, cutScene8Music, cutScene9Music };
     }
 
@@ -90,7 +90,6 @@ public class SoundManager : MonoBehaviour
     public void SetCutScene2(bool check) { SetLoop(cutScene2Music, check); }
     public void SetCutScene3(bool check) { SetLoop(cutScene3Music, check); }
     public void SetCutScene4(bool check) { SetLoop(cutScene4Music, check); }
-    public void SetCutScene5(bool check) { SetLoop(cutScene5Music, check); }
     public void SetCutScene6(bool check) { SetLoop(cutScene6Music, check); }
     public void SetCutScene7(bool check) { SetLoop(cutScene7Music, check); }
     public void SetCutScene8(bool check) { SetLoop(cutScene8Music, check); }

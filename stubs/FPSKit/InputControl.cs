@@ -7,15 +7,6 @@ public class InputControl : MonoBehaviour
     public bool reloadPress;
     public bool sprintHold;
     public bool forwardHold;
-    /// <summary>
-    /// Set by a toggle press; the reader clears it. toggleCount counts the presses.
-    /// </summary>
-    public bool togglePress;
-    public int toggleCount;
-    /// <summary>
-    /// Set by a grenade press; the reader clears it.
-    /// </summary>
-    public bool grenadePress;
     public int selectedGun;
 
     public void FirePressed(bool value)
@@ -23,11 +14,7 @@ public class InputControl : MonoBehaviour
         firePress = value;
     }
 
-    public void TogglePressed()
-    {
-        togglePress = true;
-        toggleCount++;
-    }
+    public void TogglePressed() { }
 
     public void ReloadPressed(bool value)
     {
@@ -44,10 +31,7 @@ public class InputControl : MonoBehaviour
         forwardHold = value;
     }
 
-    public void GrendadePressed()
-    {
-        grenadePress = true;
-    }
+    public void GrendadePressed() { }
 
     public void SwitchGunsPressed(int gunNumber)
     {

@@ -14,7 +14,6 @@ namespace UnityEngine
         /// <summary>The clip playing now, or null; a clip plays until another is started or Stop.</summary>
         public string playing;
 
-        public bool isPlaying { get { return playing != null; } }
         public bool Play() { playing = "default"; return true; }
         public bool Play(string animation) { playing = animation; return true; }
         public void CrossFade(string animation, float fadeLength = 0.3f) { playing = animation; }
@@ -31,7 +30,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1;
         public bool loop;
         public bool isPlaying { get; private set; }
@@ -53,11 +51,10 @@ namespace UnityEngine
 
         public bool emissionEnabled = true;
         public float startSize = 1, startSpeed = 5, startLifetime = 5;
-        public bool isPlaying;
 
         public EmissionModule emission { get { return new EmissionModule { system = this }; } }
         public void Clear() { }
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public class Renderer : Component

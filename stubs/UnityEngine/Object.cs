@@ -28,11 +28,6 @@ namespace UnityEngine
             if ((object)obj != null) PlayerLoop.ScheduleDestroy(obj, t);
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Clone(original, null, null);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return Clone(original, position, rotation);
@@ -268,17 +263,16 @@ namespace UnityEngine
 
         public static void print(object message) { Debug.Log(message); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
 
         public Coroutine StartCoroutine(string methodName)
         {
             var method = PlayerLoop.Find(GetType(), methodName, 0);
-            return PlayerLoop.StartCoroutine(this, (IEnumerator)method.Invoke(this, null), methodName);
+            return PlayerLoop.StartCoroutine(this, (IEnumerator)method.Invoke(this, null));
         }
 
         public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutines(c => c.owner == this && c.routine == routine); }
         public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutines(c => c == routine); }
-        public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutines(c => c.owner == this && c.methodName == methodName); }
         public void StopAllCoroutines() { PlayerLoop.StopCoroutines(c => c.owner == this); }
 
         public void Invoke(string methodName, float time) { PlayerLoop.Invoke(this, methodName, time); }
@@ -296,7 +290,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string methodName;
         internal int resumeFrame;
         internal float resumeTime;
         internal Coroutine waitingFor;
@@ -330,7 +323,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Transform parent { get { return parentField; } set { SetParent(value); } }
         public Transform root { get { return parentField == null ? this : parentField.root; } }

@@ -44,21 +44,19 @@ namespace UnityEngine
     {
         public Collider collider;
         public Transform transform { get { return collider.transform; } }
-        public GameObject gameObject { get { return collider.gameObject; } }
     }
 
     public class Rigidbody : Component
     {
         public bool isKinematic;
         public Vector3 velocity;
-        /// <summary>Every force and torque given, in world space, in order.</summary>
+        /// <summary>Every force given, in world space, in order.</summary>
         public readonly List<Vector3> forces = new List<Vector3>();
-        public readonly List<Vector3> torques = new List<Vector3>();
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { forces.Add(force); }
         public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { forces.Add(transform.rotation * force); }
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) { forces.Add(force); }
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { torques.Add(torque); }
+        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { }
 
         /// <summary>Pushes away from the centre, weaker with distance, lifted by upwardsModifier.</summary>
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0, ForceMode mode = ForceMode.Force)
@@ -71,8 +69,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
-
         static IEnumerable<Collider> Colliders()
         {
             return PlayerLoop.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled);
@@ -114,15 +110,6 @@ namespace UnityEngine
             return Colliders().Where(c => Vector3.Distance(c.transform.position, position) <= radius + c.radius).ToArray();
         }
 
-        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
-        {
-            if (ignore) { ignored.Add((collider1, collider2)); ignored.Add((collider2, collider1)); }
-            else { ignored.Remove((collider1, collider2)); ignored.Remove((collider2, collider1)); }
-        }
-
-        public static bool GetIgnoreCollision(Collider collider1, Collider collider2)
-        {
-            return ignored.Contains((collider1, collider2));
-        }
+        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true) { }
     }
 }

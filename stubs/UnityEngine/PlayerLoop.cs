@@ -47,7 +47,7 @@ namespace UnityEngine
                 if (!mb.started && mb.live)
                 {
                     mb.started = true;
-                    if (Call(mb, "Start", null) is IEnumerator routine) StartCoroutine(mb, routine, null);
+                    if (Call(mb, "Start", null) is IEnumerator routine) StartCoroutine(mb, routine);
                 }
             Message("FixedUpdate");
             Message("Update");
@@ -150,14 +150,14 @@ namespace UnityEngine
             Call(mb, "OnDisable", null);
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (!owner.gameObject.activeInHierarchy)
             {
                 Debug.Log("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+            var c = new Coroutine { owner = owner, routine = routine };
             Advance(c);
             if (!c.done) coroutines.Add(c);
             return c;
@@ -181,7 +181,7 @@ namespace UnityEngine
             object current = c.routine.Current;
             if (current is WaitForSeconds wait) c.resumeTime = Time.time + wait.seconds;
             else if (current is Coroutine other) c.waitingFor = other;
-            else if (current is IEnumerator nested) c.waitingFor = StartCoroutine(c.owner, nested, null);
+            else if (current is IEnumerator nested) c.waitingFor = StartCoroutine(c.owner, nested);
         }
 
         internal static void StopCoroutines(Predicate<Coroutine> match)

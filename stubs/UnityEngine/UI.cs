@@ -24,8 +24,7 @@ namespace UnityEngine.UI
     public class Slider : Behaviour
     {
         float current;
-        public float minValue = 0, maxValue = 1;
-        public float value { get { return current; } set { current = Mathf.Clamp(value, minValue, maxValue); } }
+        public float value { get { return current; } set { current = Mathf.Clamp(value, 0, 1); } }
     }
 }
 

@@ -136,8 +136,6 @@ public class iTween : MonoBehaviour
     {
         switch (type)
         {
-            case "linear":
-                return t;
             case "easeInOutExpo":
                 if (t <= 0f) return 0f;
                 if (t >= 1f) return 1f;
