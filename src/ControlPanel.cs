@@ -80,7 +80,7 @@ public class ControlPanel : MonoBehaviour
     }
     public void ForwardButtonReleased()
     {
-        LiftInput_Joystick.joystick_up = false;
+        LiftInput_Joystick.joystick_up = IsBack || IsLeft || IsRight;
         IsForward = false;
     }
     public void BackButtonPressed()
@@ -90,7 +90,7 @@ public class ControlPanel : MonoBehaviour
     }
     public void BackButtonReleased()
     {
-        LiftInput_Joystick.joystick_up = false;
+        LiftInput_Joystick.joystick_up = IsForward || IsLeft || IsRight;
         IsBack = false;
     }
     public void LeftButtonPressed()
@@ -100,7 +100,7 @@ public class ControlPanel : MonoBehaviour
     }
     public void LefBtuttonReleased()
     {
-        LiftInput_Joystick.joystick_up = false;
+        LiftInput_Joystick.joystick_up = IsForward || IsBack || IsRight;
         IsLeft = false;
     }
     public void RightButtonPressed()
@@ -110,7 +110,7 @@ public class ControlPanel : MonoBehaviour
     }
     public void RightButtonReleased()
     {
-        LiftInput_Joystick.joystick_up = false;
+        LiftInput_Joystick.joystick_up = IsForward || IsBack || IsLeft;
         IsRight = false;
     }
     public void TrunedLeftButtonPressed()
@@ -175,9 +175,9 @@ public class ControlPanel : MonoBehaviour
     bool fireState;
     public void ShootingFireball(bool State)
     {
-        // StartFire runs up to its first yield before fireState is assigned, so every call, even
-        // with false, spawns one fireball at once.
-        StartCoroutine(StartFire());
+        // Only a press while not firing starts the chain, which spawns one fireball at once.
+        if (State && !fireState)
+            StartCoroutine(StartFire());
         fireState = State;
     }
     IEnumerator StartFire()

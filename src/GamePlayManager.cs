@@ -413,7 +413,7 @@ public class GamePlayManager : MonoBehaviour, LORLETIXInAppPurchases
         {
             GameConstants.isShowingWarning = true;
             SoundManager.instance.PlayWarningBeepSound(true);
-            StartCoroutine(DisplayWarning());
+            StartCoroutine("DisplayWarning");
             // The beep stops after 3 s even if the warning is still active.
             StartCoroutine(OffBeepSound());
         }
@@ -422,7 +422,7 @@ public class GamePlayManager : MonoBehaviour, LORLETIXInAppPurchases
     {
         GameConstants.isShowingWarning = false;
         SoundManager.instance.PlayWarningBeepSound(false);
-        StopCoroutine(DisplayWarning());
+        StopCoroutine("DisplayWarning");
         SetTexture(robotTextures[GameConstants.currentRobot]);
     }
     /// <summary>
@@ -434,7 +434,7 @@ public class GamePlayManager : MonoBehaviour, LORLETIXInAppPurchases
         {
             yield return new WaitForSeconds(0.75f);
             SetTexture(robotTextures[GameConstants.currentRobot]);
-            StartCoroutine(DisplayWarning());
+            StartCoroutine("DisplayWarning");
         }
     }
     IEnumerator OffBeepSound()

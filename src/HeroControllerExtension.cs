@@ -53,8 +53,8 @@ public class HeroControllerExtension : MonoBehaviour
     }
     public void ApplyDamage(float damage)
     {
-        // True unless both flags are set, so damage is still applied after one of them is set.
-        if (!GameConstants.levelFailed || !GameConstants.levelComplete)
+        // No damage once the level has failed or been completed.
+        if (!GameConstants.levelFailed && !GameConstants.levelComplete)
         {
             if (!GameConstants.isFps)
                 GetComponent<HeroCtrl>().GotHit();
@@ -105,8 +105,7 @@ public class HeroControllerExtension : MonoBehaviour
             flyParticles[i].SetActive(check);
     }
     /// <summary>
-    /// Clamped to totalHealth. Unlike ApplyDamage, this does not update
-    /// GameConstants.hitPointsLeft.
+    /// Clamped to totalHealth. Like ApplyDamage, this updates GameConstants.hitPointsLeft.
     /// </summary>
     public void AddHealth(float amount)
     {
@@ -116,6 +115,7 @@ public class HeroControllerExtension : MonoBehaviour
         }
         else
             healthLeft += amount;
+        GameConstants.hitPointsLeft = healthLeft;
         float value = normalizeHealth();
         if (NormalizedHealthLeft != null)
         {

@@ -103,6 +103,7 @@ public class Hit : MonoBehaviour
         else if (other.gameObject.CompareTag("plasticbomb") && !once)
         {
             Debug.Log("em heree in hit");
+            once = true;
             // Plastic bomb kills land 0.3 seconds after contact, and the collider is destroyed
             // only after that delay.
             StartCoroutine(delay(0.3f, other));
@@ -119,7 +120,8 @@ public class Hit : MonoBehaviour
     }
 
     /// <summary>
-    /// Restores the attack animation unless the enemy is dying or dead, then re-arms hit detection.
+    /// Restores the attack animation unless the enemy is dying or dead, then re-arms hit detection
+    /// unless it is dead.
     /// </summary>
     IEnumerator EnableHit()
     {
@@ -128,7 +130,8 @@ public class Hit : MonoBehaviour
         {
             hitAnim.CrossFade("attack", 0.2f);
         }
-        once = false;
+        if (!died)
+            once = false;
     }
 
     public void OnParticleCollision(GameObject particles)

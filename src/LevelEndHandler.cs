@@ -12,8 +12,8 @@ public class LevelEndHandler : MonoBehaviour
     public void NextClicked()
     {
         Debug.Log("1");
-        // The flag values set below overwrite these, so the final state is always PlayLevel false,
-        // takeToMm true, TakeToSs true.
+        // The flag values set below overwrite these: a video-unlocked level goes to the main menu,
+        // any other to level selection.
         GameConstants.TakeToSs = true;
         GameConstants.PlayLevel = true;
         SoundManager.instance.PlayButtonClickSound();
@@ -31,9 +31,12 @@ public class LevelEndHandler : MonoBehaviour
             GameConstants.PlayLevel = false;
             GameConstants.TakeToSs = false;
         }
-        GameConstants.PlayLevel = false;
-        GameConstants.takeToMm = true;
-        GameConstants.TakeToSs = true;
+        else
+        {
+            GameConstants.PlayLevel = false;
+            GameConstants.takeToMm = true;
+            GameConstants.TakeToSs = true;
+        }
 
 
 

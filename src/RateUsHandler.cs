@@ -32,6 +32,7 @@ public class RateUsHandler : MonoBehaviour
   public void NeverClicked()
   {
     PlayerPrefs.SetInt("RateUs", 1);
+    PlayerPrefs.SetInt("ShouldShowRateUsDialog", 1);
     SoundManager.instance.PlayButtonClickSound();
     this.gameObject.SetActive(false);
   }

@@ -79,6 +79,7 @@ public class screenRotation : MonoBehaviour
 		// Transition from normal to aim view (smooth results)
 		smoothPivotOffset = Vector3.Lerp (smoothPivotOffset, targetPivotOffset, smooth * Time.deltaTime);
 		smoothCamOffset = Vector3.Lerp (smoothCamOffset, targetCamOffset, smooth * Time.deltaTime);
+		cam.position = player.position + camYRotation * smoothPivotOffset + horiRot * smoothCamOffset;
 	}
 	
 	//Double check for smoothness

@@ -352,6 +352,7 @@ public class ActionTests
         Program.Stick(Obj("HeliJoystick"), 0.5f, 0.7f);
         Wait(0.2f);
         Assert.True(heli.IsForward && heli.IsRight && !heli.IsBack && !heli.IsLeft);
+        Assert.True(Get<SimpleJoystick>("LiftJoystick").joystick_up);
         Assert.Equal(new[] { PressedKeyCode.ForwardPressed }, codes.Last());
         Assert.All(codes, c => Assert.True(c.Length <= 1));
         Program.Stick(Obj("HeliJoystick"), -0.3f, -0.7f);
@@ -366,12 +367,13 @@ public class ActionTests
         Assert.Equal(1, Get<AudioSource>("HeliMusic").plays);
 
         heli.ShootingFireball(true);
+        heli.ShootingFireball(true);
         Wait(0.5f);
         Assert.Equal(3, GameObject.FindGameObjectsWithTag("fire").Length);
         heli.ShootingFireball(false);
         Wait(0.5f);
         var balls = GameObject.FindGameObjectsWithTag("fire");
-        Assert.Equal(4, balls.Length);
+        Assert.Equal(3, balls.Length);
         Assert.Equal(51, balls[0].transform.position.z, 2);
         Program.Touch(balls[0], Obj("Ground"));
         Assert.NotNull(Find("Impact(Clone)"));
@@ -393,6 +395,9 @@ public class ActionTests
             Wait(1);
             Assert.Equal(40, orbit.angleH, 1);
             Assert.Equal(320, orbit.transform.eulerAngles.y, 1);
+            var offset = orbit.transform.position - orbit.player.position;
+            Assert.Equal(1.93f, offset.x, 2);
+            Assert.Equal(-2.30f, offset.z, 2);
             CnInputManager.SetAxis("Horizontal_Touch", 5);
             Wait(1);
             Assert.Equal(80, orbit.angleH, 1);

@@ -156,6 +156,7 @@ public class LevelTests
         Ui.ShowLevelFailDialogue();
         Ui.ShowLevelCompleteDialogue();
         Hero.ApplyDamage(100);
+        Assert.Equal(1f, Fill("HealthBar"));
 
         Assert.False(Shown("RobotDeathScene"));
         Assert.False(Shown("LevelCompleteDialogue"));

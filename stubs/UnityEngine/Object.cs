@@ -268,8 +268,12 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName)
         {
             var method = PlayerLoop.Find(GetType(), methodName, 0);
-            return PlayerLoop.StartCoroutine(this, (IEnumerator)method.Invoke(this, null));
+            var c = PlayerLoop.StartCoroutine(this, (IEnumerator)method.Invoke(this, null));
+            if (c != null) c.methodName = methodName;
+            return c;
         }
+
+        public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutines(c => c.owner == this && c.methodName == methodName); }
 
         public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutines(c => c.owner == this && c.routine == routine); }
         public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutines(c => c == routine); }
@@ -290,6 +294,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string methodName;
         internal int resumeFrame;
         internal float resumeTime;
         internal Coroutine waitingFor;
