@@ -62,7 +62,7 @@ public class RobotSelectionHandler : MonoBehaviour
         currentRobot = 0;
         HideAllRobots();
         SetTotalCoins();
-        ShowDetailsofGun(currentRobot);
+        ShowDetailsOfRobot(currentRobot);
         SwitchButtons(currentRobot);
         HideUnlockAllButton();
         ManageArrowButtons();
@@ -94,7 +94,7 @@ public class RobotSelectionHandler : MonoBehaviour
     /// Each details array is indexed by robot, so every one must have an entry for each reachable
     /// index.
     /// </summary>
-    void ShowDetailsofGun(int index)
+    void ShowDetailsOfRobot(int index)
     {
         robotSprites[index].SetActive(true);
         stamina.fillAmount = staminaDetails[index];
@@ -223,7 +223,7 @@ public class RobotSelectionHandler : MonoBehaviour
             currentRobot++;
         }
         HideAllRobots();
-        ShowDetailsofGun(currentRobot);
+        ShowDetailsOfRobot(currentRobot);
         SwitchButtons(currentRobot);
         ManageArrowButtons();
     }
@@ -320,7 +320,7 @@ public class RobotSelectionHandler : MonoBehaviour
             okButton.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             HideAllRobots();
             SetTotalCoins();
-            ShowDetailsofGun(currentRobot);
+            ShowDetailsOfRobot(currentRobot);
             SwitchButtons(currentRobot);
             HideUnlockAllButton();
             ManageArrowButtons();
