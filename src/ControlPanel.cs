@@ -137,7 +137,7 @@ public class ControlPanel : MonoBehaviour
     public void IsSliderDown()
     {
         // Read once on press, not tracked while dragging; release resets it to 0.
-        SilderValue = LiftUPDown_Silder.GetComponent<Slider>().value;
+        SilderValue = LiftUPDown_Silder.value;
         IsSliderPressed = true;
     }
 

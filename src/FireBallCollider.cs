@@ -14,7 +14,7 @@ public class FireBallCollider : MonoBehaviour {
 	void Update () {
         // Moves 50 units per second along local forward; the 3 s timer caps the range near 150
         // units.
-        transform.gameObject.transform.Translate(new Vector3(0, 0, 50) * Time.deltaTime);
+        transform.Translate(new Vector3(0, 0, 50) * Time.deltaTime);
 	}
 
     IEnumerator DestroyObj()

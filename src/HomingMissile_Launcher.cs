@@ -114,15 +114,15 @@ public class HomingMissile_Launcher : MonoBehaviour {
             if (this.transform.CompareTag("plasticbomb"))
             {
                 stopMove = true;
-                transform.gameObject.transform.GetChild(0).gameObject.SetActive(true);
-                this.gameObject.transform.GetComponent<Rigidbody>().isKinematic = true;
+                transform.GetChild(0).gameObject.SetActive(true);
+                GetComponent<Rigidbody>().isKinematic = true;
                 if (rocketCollided != null)
                 {
                     rocketCollided();
                 }
                 // Trigger contact deals 800 through the bomb event, while a solid collision deals
                 // only 200.
-                ApplyDamage2(other.transform.gameObject, 800);
+                ApplyDamage2(other.gameObject, 800);
               stopMove = false;
 
             }
@@ -137,8 +137,8 @@ public class HomingMissile_Launcher : MonoBehaviour {
                 Debug.Log("Collision Shield");
 
                 stopMove = true;
-                transform.gameObject.transform.GetChild(0).gameObject.SetActive(true);
-                this.gameObject.transform.GetComponent<Rigidbody>().isKinematic = true;
+                transform.GetChild(0).gameObject.SetActive(true);
+                GetComponent<Rigidbody>().isKinematic = true;
                 ApplyDamage2(col.transform.gameObject, 200);
                 stopMove = false;
 
@@ -177,11 +177,11 @@ public class HomingMissile_Launcher : MonoBehaviour {
         // tag.
         if (GpUiManager.fireCheckBool)
         {
-             explosion_ = Instantiate(explosion, transform.position, transform.rotation) as GameObject;
+             explosion_ = Instantiate(explosion, transform.position, transform.rotation);
         }
         else
         {
-         explosion_ = Instantiate(explosionPlasticBomb, transform.position, transform.rotation) as GameObject;
+         explosion_ = Instantiate(explosionPlasticBomb, transform.position, transform.rotation);
         }
         Destroy(explosion_, 2f);
         Destroy(this.gameObject, 1f);

@@ -39,14 +39,14 @@ public class LauncherMechanics_Handler : MonoBehaviour
 
         if (GpUiManager.fireCheckBool)
         {
-            GameObject rocket_ = Instantiate(rocket, rocketSpawn_Point.transform.position, rocket.transform.rotation) as GameObject;
+            GameObject rocket_ = Instantiate(rocket, rocketSpawn_Point.transform.position, rocket.transform.rotation);
             // Projectiles are removed after 3 seconds even if they never reach their target.
-            Destroy(rocket_.gameObject, 3f);
+            Destroy(rocket_, 3f);
         }
         else
         {
-            GameObject plastic_ = Instantiate(plasticBomb, rocketSpawn_Point.transform.position, Quaternion.Euler(new Vector3(270,0,0))) as GameObject;
-            Destroy(plastic_.gameObject, 3f);
+            GameObject plastic_ = Instantiate(plasticBomb, rocketSpawn_Point.transform.position, Quaternion.Euler(new Vector3(270,0,0)));
+            Destroy(plastic_, 3f);
 
         }
 
@@ -56,6 +56,6 @@ public class LauncherMechanics_Handler : MonoBehaviour
 
         SoundManager.instance.SetRocketFiredSound(true);
         yield return new WaitForSeconds(GpUiManager.timeToSpawnRocket);
-        GameObject rocket_ = Instantiate(rocket, rocketSpawn_Point.transform.position, rocket.transform.rotation) as GameObject;
+        GameObject rocket_ = Instantiate(rocket, rocketSpawn_Point.transform.position, rocket.transform.rotation);
     }
 }

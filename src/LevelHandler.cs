@@ -54,7 +54,6 @@ public class LevelHandler : MonoBehaviour
         if (currentLevel > GameConstants.TotalLevels)
         {
             Debug.Log("PlayingWarRobots");
-            string numberName = (currentLevel).ToString();
         }
         levelModel = transform.GetChild(currentLevel).GetComponent<LevelModel>();
         startPosition = levelModel.startPosition;

@@ -45,7 +45,6 @@ public class MiniGun_FireScript_Handler : MonoBehaviour
     private void Start()
     {
         pst = bulletTracer.GetComponent<ParticleSystem>();
-        var em = pst.emission;
     }
 
 
